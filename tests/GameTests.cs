@@ -50,7 +50,7 @@ public class GameTests
         StartAppWrapper.loadAd();
         int shown = StartAppWrapper.adsShown;
         Assert.Equal(new[] { false, true }, Locks(2));
-        Assert.Equal(shown + 1, StartAppWrapper.adsShown);
+        Assert.Equal((shown + 1, true), (StartAppWrapper.adsShown, StartAppWrapper.adLoaded));
         var m = GameObject.Find("Missions").GetComponent<MissionSelection>();
         m.myBtnUpFunctions(2);
         Assert.Equal("Test", Scene);
@@ -139,8 +139,9 @@ public class GameTests
 
         body.transform.position = new Vector3(0, 0, 20);
         Run(0.1f);
-        Assert.True(car.transform.GetChild(0).gameObject.activeSelf);
-        Run(2.1f);
+        Run(1.9f);
+        Assert.Equal((true, "Test"), (car.transform.GetChild(0).gameObject.activeSelf, Scene));
+        Run(0.2f);
         Assert.Equal(("LevelEnd", "LevelComplete", 2), (Scene, PlayerPrefs.GetString("LevelEnd"), PlayerPrefs.GetInt("unlocking_no_pref")));
     }
 
@@ -331,6 +332,8 @@ public class GameTests
         Assert.False(StartAppWrapper.initialized);
         Application.platform = RuntimePlatform.Android;
         AdNetworkID_Android.LoadAdNetworks();
+        Assert.True(StartAppWrapper.adLoaded);
+        StartAppWrapper.adLoaded = false;
         Make("Ads").AddComponent<StartAppBackPlugin>();
         Run(0.1f);
         Assert.True(StartAppWrapper.adLoaded);

@@ -240,6 +240,13 @@ namespace UnityEngine
 
         public static void Step(float seconds)
         {
+            try { Frame(seconds); }
+            finally { stepping = false; }
+            SceneManager.Apply();
+        }
+
+        static void Frame(float seconds)
+        {
             stepping = true;
             Time.deltaTime = seconds * Time.timeScale;
             Time.now += Time.deltaTime;
@@ -257,8 +264,6 @@ namespace UnityEngine
                         else if (Time.frame > r.frame && Time.now >= r.wake && !r.Advance()) c.routines.Remove(r);
                     }
             Input.keyUp = null;
-            stepping = false;
-            SceneManager.Apply();
         }
 
         static IEnumerable<Component> Live() =>
