@@ -138,8 +138,7 @@ public class GameTests
         Assert.Equal((false, true, true), (pickup.activeSelf, drop.activeSelf, mainCam.activeSelf));
 
         body.transform.position = new Vector3(0, 0, 20);
-        Run(0.1f);
-        Run(1.9f);
+        Run(2);
         Assert.Equal((true, "Test"), (car.transform.GetChild(0).gameObject.activeSelf, Scene));
         Run(0.2f);
         Assert.Equal(("LevelEnd", "LevelComplete", 2), (Scene, PlayerPrefs.GetString("LevelEnd"), PlayerPrefs.GetInt("unlocking_no_pref")));

@@ -257,7 +257,7 @@ namespace UnityEngine
             Physics.Contacts();
             Send("Update");
             foreach (GameObject g in GameObject.all.ToArray())
-                foreach (Component c in g.components)
+                foreach (Component c in g.components.ToArray())
                     foreach (Routine r in c.routines.ToArray())
                     {
                         if (!g.activeInHierarchy) c.routines.Clear();
