@@ -30,7 +30,7 @@ public static class Program
         do Engine.Step(0.1f); while (!until());
     }
 
-    static MissionSelection MissionSelectionScene()
+    public static MissionSelection MissionSelectionScene()
     {
         Make("Main Camera", tag: "MainCamera").AddComponent<Camera>().gameObject.AddComponent<AudioSource>();
         var missions = Make("MissionSelection").AddComponent<MissionSelection>();

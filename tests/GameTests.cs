@@ -33,14 +33,7 @@ public class GameTests
 
     static string Scene => SceneManager.GetActiveScene().name;
 
-    static bool[] Locks(int count)
-    {
-        var m = Make("Missions").AddComponent<MissionSelection>();
-        m.loadingImage = Make("Loading", active: false);
-        m.Buttons = Enumerable.Range(0, 10).Select(i => Make("Lock", Make("Button")).transform.parent.gameObject).ToArray();
-        Run(0.1f);
-        return m.Buttons.Take(count).Select(b => b.transform.GetChild(0).gameObject.activeSelf).ToArray();
-    }
+    static bool[] Locks(MissionSelection m, int count) => m.Buttons.Take(count).Select(b => b.transform.GetChild(0).gameObject.activeSelf).ToArray();
 
     [Fact]
     public void MissionSelectionLoadsOnlyUnlockedMissionsAndGoesBack()
@@ -49,9 +42,9 @@ public class GameTests
         StartAppWrapper.init();
         StartAppWrapper.loadAd();
         int shown = StartAppWrapper.adsShown;
-        Assert.Equal(new[] { false, true }, Locks(2));
+        MissionSelection m = MissionSelectionScene();
+        Assert.Equal(new[] { false, true }, Locks(m, 2));
         Assert.Equal((shown + 1, true), (StartAppWrapper.adsShown, StartAppWrapper.adLoaded));
-        var m = GameObject.Find("Missions").GetComponent<MissionSelection>();
         m.myBtnUpFunctions(2);
         Assert.Equal("Test", Scene);
         m.myBtnUpFunctions(1);
@@ -64,7 +57,7 @@ public class GameTests
     public void MissionSelectionHidesTheStoredNumberOfLocks()
     {
         PlayerPrefs.SetInt("unlocking_no_pref", 3);
-        Assert.Equal(new[] { false, false, false, true }, Locks(4));
+        Assert.Equal(new[] { false, false, false, true }, Locks(MissionSelectionScene(), 4));
     }
 
     static string Timer(int level)
