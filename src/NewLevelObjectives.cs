@@ -124,6 +124,7 @@ public class NewLevelObjectives : MonoBehaviour
                     }
                     Debug.Log("Name---" + stay.gameObject.name);
                 }
+                SecondeCam.SetActive(true);
                 MainCam.SetActive(false);
             }
             if (NextTarget != null)

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Collisions with a "car" report LevelFailed. A "Collision"-tagged object vibrates at once, and
-/// any other object stops its hoMove and Animation.
+/// Collisions with a "car" report LevelFailed once. An object not tagged "Collision" also stops
+/// its hoMove and Animation.
 /// </summary>
 public class TrafficCollision : MonoBehaviour
 {
@@ -26,8 +26,6 @@ public class TrafficCollision : MonoBehaviour
             if ((this.gameObject.tag.Equals("Collision")))
             {
                 Debug.Log("water Collision");
-                Handheld.Vibrate();
-                GameObject.Find("GameController").GetComponent<GameController>().SendMessage("LevelFailed");
             }
             else
             {

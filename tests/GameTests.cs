@@ -132,7 +132,7 @@ public class GameTests
 
         body.transform.position = new Vector3(0, 0, 20);
         Run(2);
-        Assert.Equal((true, "Test"), (car.transform.GetChild(0).gameObject.activeSelf, Scene));
+        Assert.Equal((true, true, "Test"), (car.transform.GetChild(0).gameObject.activeSelf, secondCam.activeSelf, Scene));
         Run(0.2f);
         Assert.Equal(("LevelEnd", "LevelComplete", 2), (Scene, PlayerPrefs.GetString("LevelEnd"), PlayerPrefs.GetInt("unlocking_no_pref")));
     }
@@ -261,7 +261,7 @@ public class GameTests
         int vibrations = Handheld.vibrations;
         Car(out _);
         Run(0.1f);
-        Assert.Equal((2, "LevelEnd", "GameOver"), (Handheld.vibrations - vibrations, Scene, PlayerPrefs.GetString("LevelEnd")));
+        Assert.Equal((1, "LevelEnd", "GameOver"), (Handheld.vibrations - vibrations, Scene, PlayerPrefs.GetString("LevelEnd")));
     }
 
     [Theory]
