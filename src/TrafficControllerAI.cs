@@ -19,13 +19,13 @@ public class TrafficControllerAI : MonoBehaviour
     {
         if (Hit.gameObject.tag == "car")
         {
-            base.gameObject.GetComponent<hoMove>().SendMessage("Pause");
+            gameObject.GetComponent<hoMove>().SendMessage("Pause");
 
 
         }
         else
         {
-            base.gameObject.GetComponent<hoMove>().SendMessage("Resume");
+            gameObject.GetComponent<hoMove>().SendMessage("Resume");
         }
 
     }
@@ -34,7 +34,7 @@ public class TrafficControllerAI : MonoBehaviour
     {
         if (ExitHit.gameObject.tag == "car")
         {
-            base.gameObject.GetComponent<hoMove>().SendMessage("Resume");
+            gameObject.GetComponent<hoMove>().SendMessage("Resume");
         }
 
     }

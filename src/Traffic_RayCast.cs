@@ -15,13 +15,13 @@ public class Traffic_RayCast : MonoBehaviour
     {
         if (CheckForHit())
         {
-            base.gameObject.GetComponent<hoMove>().SendMessage("Pause");
+            gameObject.GetComponent<hoMove>().SendMessage("Pause");
 
             
         }
         else
         {
-            base.gameObject.GetComponent<hoMove>().SendMessage("Resume");
+            gameObject.GetComponent<hoMove>().SendMessage("Resume");
         }
 
 
@@ -30,12 +30,12 @@ public class Traffic_RayCast : MonoBehaviour
     public bool CheckForHit()
     {
         RaycastHit hit;
-        Vector3 fwd = base.gameObject.transform.TransformDirection(Vector3.forward);
-        Debug.DrawRay(base.gameObject.transform.position, fwd * 10f, Color.red);
+        Vector3 fwd = gameObject.transform.TransformDirection(Vector3.forward);
+        Debug.DrawRay(gameObject.transform.position, fwd * 10f, Color.red);
 
         // Only the first hit within 10 units ahead counts. Anything nearer blocks the tagged
         // target.
-        if (Physics.Raycast(base.gameObject.transform.position, fwd, out hit, 10f))
+        if (Physics.Raycast(gameObject.transform.position, fwd, out hit, 10f))
         {
             if (hit.transform.tag == tag)
             {
