@@ -8,10 +8,10 @@ public class wheeeldetectionnnn : MonoBehaviour
     public WheelCollider wheel2;
     public WheelCollider wheel3;
     public WheelCollider wheel4;
-    WheelHit hittt1;
-    WheelHit hittt2;
-    WheelHit hittt3;
-    WheelHit hittt4;
+    WheelHit groundHit1;
+    WheelHit groundHit2;
+    WheelHit groundHit3;
+    WheelHit groundHit4;
 
     void Start()
     {
@@ -29,9 +29,9 @@ public class wheeeldetectionnnn : MonoBehaviour
     {
         // All four wheels must be grounded. If any is airborne, neither branch runs and the
         // current state stays.
-        if ((wheel1.GetGroundHit(out hittt1)) && (wheel2.GetGroundHit(out hittt2)) && (wheel3.GetGroundHit(out hittt3)) && (wheel4.GetGroundHit(out hittt4)))
+        if ((wheel1.GetGroundHit(out groundHit1)) && (wheel2.GetGroundHit(out groundHit2)) && (wheel3.GetGroundHit(out groundHit3)) && (wheel4.GetGroundHit(out groundHit4)))
         {
-            if((hittt1.collider.tag.Equals("WheelCollision")) && (hittt2.collider.tag.Equals("WheelCollision")) && (hittt3.collider.tag.Equals("WheelCollision")) && (hittt4.collider.tag.Equals("WheelCollision")))
+            if((groundHit1.collider.tag.Equals("WheelCollision")) && (groundHit2.collider.tag.Equals("WheelCollision")) && (groundHit3.collider.tag.Equals("WheelCollision")) && (groundHit4.collider.tag.Equals("WheelCollision")))
             {
                 Debug.Log("WheelCollision");
                 MainPArking_Point.SetActive(true);
@@ -43,7 +43,7 @@ public class wheeeldetectionnnn : MonoBehaviour
                 if (park.IsParking == true)
                 {
                     this.gameObject.GetComponent<Rigidbody>().isKinematic = true;
-                    hittt1.collider.GetComponent<NewLevelObjectives>().enabled = true;
+                    groundHit1.collider.GetComponent<NewLevelObjectives>().enabled = true;
                     parking_animation.SetActive(false);
                     MainPArking_Point.SetActive(false);
                     park.IsParking = false;
