@@ -82,7 +82,7 @@ public static class Program
         var pickupObjective = pickup.AddComponent<NewLevelObjectives>();
         (pickupObjective.NextTarget, pickupObjective.PickTarget) = (bay, pickup);
         var bayObjective = bay.AddComponent<NewLevelObjectives>();
-        (bayObjective.Enum_Vlaue, bayObjective.isLatTraget) = (NewLevelObjectives.SelectAnimationsss.Drop, true);
+        (bayObjective.Enum_Vlaue, bayObjective.isLatTraget) = (NewLevelObjectives.SelectAnimations.Drop, true);
         bayObjective.DropPassenger = Make("DropPassenger", body, active: false);
         foreach (var objective in new[] { pickupObjective, bayObjective })
             (objective.enabled, objective.MainCam, objective.SecondeCam) = (false, mainCam, secondCam);

@@ -17,13 +17,13 @@ public class NewLevelObjectives : MonoBehaviour
     public GameObject PickTarget;
     public GameObject Camra_;
 
-    public enum SelectAnimationsss
+    public enum SelectAnimations
     {
         pickup,
         Drop
     }
 
-    public SelectAnimationsss Enum_Vlaue;
+    public SelectAnimations Enum_Vlaue;
     public GameObject pickup_animation;
     public GameObject Drop_animation;
 
@@ -34,7 +34,7 @@ public class NewLevelObjectives : MonoBehaviour
     /// </summary>
     void Start()
     {
-        if (Enum_Vlaue == SelectAnimationsss.pickup)
+        if (Enum_Vlaue == SelectAnimations.pickup)
         {
             Debug.Log("Pick--Up" + this.gameObject.name);
             // Scans the siblings under the parent and starts every one that carries hoMove. The
@@ -55,7 +55,7 @@ public class NewLevelObjectives : MonoBehaviour
                 }
             }
         }
-        else if (Enum_Vlaue == SelectAnimationsss.Drop)
+        else if (Enum_Vlaue == SelectAnimations.Drop)
         {
             Debug.Log("Drop--Up" + this.gameObject.name);
             MainCam.SetActive(false);
@@ -94,7 +94,7 @@ public class NewLevelObjectives : MonoBehaviour
     {
         if (stay.gameObject.tag == "car")
         {
-            if (Enum_Vlaue == SelectAnimationsss.pickup)
+            if (Enum_Vlaue == SelectAnimations.pickup)
             {
                 foreach (Transform child in this.gameObject.transform)
                 {
@@ -113,7 +113,7 @@ public class NewLevelObjectives : MonoBehaviour
 
 
             }
-            else if (Enum_Vlaue == SelectAnimationsss.Drop)
+            else if (Enum_Vlaue == SelectAnimations.Drop)
             {
                 foreach (Transform Drop in stay.gameObject.transform)
                 {

@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 using static Program;
-using Kind = NewLevelObjectives.SelectAnimationsss;
+using Kind = NewLevelObjectives.SelectAnimations;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
