@@ -74,11 +74,11 @@ public class NewLevelObjectives : MonoBehaviour
 
         if (isLatTraget)
         {
-            foreach (Transform Drop in this.gameObject.transform)
+            foreach (Transform child in this.gameObject.transform)
             {
-                if (Drop.name == "DropPassenger")
+                if (child.name == "DropPassenger")
                 {
-                    Drop.transform.gameObject.SetActive(true);
+                    child.transform.gameObject.SetActive(true);
                 }
             }
 
@@ -90,9 +90,9 @@ public class NewLevelObjectives : MonoBehaviour
     /// <summary>
     /// Only colliders tagged "car" trigger the objective.
     /// </summary>
-    void OnTriggerEnter(Collider stay)
+    void OnTriggerEnter(Collider other)
     {
-        if (stay.gameObject.tag == "car")
+        if (other.gameObject.tag == "car")
         {
             if (Enum_Vlaue == SelectAnimations.pickup)
             {
@@ -105,7 +105,7 @@ public class NewLevelObjectives : MonoBehaviour
                 }
 
                 // Making the car's Rigidbody kinematic holds it still during the pickup.
-                stay.gameObject.transform.GetComponentInParent<Rigidbody>().isKinematic = true;
+                other.gameObject.transform.GetComponentInParent<Rigidbody>().isKinematic = true;
 
 
                 SecondeCam.SetActive(true);
@@ -115,14 +115,14 @@ public class NewLevelObjectives : MonoBehaviour
             }
             else if (Enum_Vlaue == SelectAnimations.Drop)
             {
-                foreach (Transform Drop in stay.gameObject.transform)
+                foreach (Transform child in other.gameObject.transform)
                 {
-                    if (Drop.name == "DropPassenger")
+                    if (child.name == "DropPassenger")
                     {
-                        Drop.transform.gameObject.SetActive(true);
-                        Debug.Log("ChildName---" + Drop.name);
+                        child.transform.gameObject.SetActive(true);
+                        Debug.Log("ChildName---" + child.name);
                     }
-                    Debug.Log("Name---" + stay.gameObject.name);
+                    Debug.Log("Name---" + other.gameObject.name);
                 }
                 SecondeCam.SetActive(true);
                 MainCam.SetActive(false);
@@ -156,18 +156,18 @@ public class NewLevelObjectives : MonoBehaviour
                 // This branch needs at least one child, or GetChild(0) throws.
                 this.gameObject.transform.GetChild(0).gameObject.SetActive(false);
 
-                stay.gameObject.GetComponentInParent<Rigidbody>().isKinematic = true;
+                other.gameObject.GetComponentInParent<Rigidbody>().isKinematic = true;
 
             }
 
             if (isLatTraget)
             {
-                foreach (Transform Drop in stay.gameObject.transform)
+                foreach (Transform child in other.gameObject.transform)
                 {
-                    Debug.Log("iskpassaya" + stay.gameObject.name);
-                    if (Drop.name == "DropPassenger")
+                    Debug.Log("iskpassaya" + other.gameObject.name);
+                    if (child.name == "DropPassenger")
                     {
-                        Drop.transform.gameObject.SetActive(true);
+                        child.transform.gameObject.SetActive(true);
 
                     }
                 }
