@@ -21,9 +21,9 @@ public class TrafficCollision : MonoBehaviour
     private void OnCollisionEnter(Collision col)
     {
 
-        if ((col.gameObject.tag.Equals("car")))
+        if (col.gameObject.tag.Equals("car"))
         {
-            if ((this.gameObject.tag.Equals("Collision")))
+            if (this.gameObject.tag.Equals("Collision"))
             {
                 Debug.Log("water Collision");
             }
