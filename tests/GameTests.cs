@@ -10,7 +10,7 @@ using Kind = NewLevelObjectives.SelectAnimations;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>The jobs of shared/JOBS.md through the scripts joined as a scene joins them.</summary>
+/// <summary>What the scripts do, through the scripts joined as a scene joins them.</summary>
 public class GameTests
 {
     readonly GameObject mainCam, secondCam;
